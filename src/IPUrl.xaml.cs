@@ -1,0 +1,102 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Net.NetworkInformation;
+using Microsoft.Phone.Tasks;
+using Microsoft.Phone.Shell;
+using System.ComponentModel;
+using IxtaDex.Models;
+using IxtaDex.Resources;
+
+namespace IxtaDex
+{
+    public partial class IPUrl : PhoneApplicationPage
+    {
+        private CommonHelper _CommonHelper = new CommonHelper();
+        public IPUrl()
+        {
+            InitializeComponent();
+            ApplicationAp1();
+            Loaded += new RoutedEventHandler(IPUrl_Loaded);
+        
+        }
+
+        /// <summary>
+        /// Application bar buttons are not in the visual tree, so their x:Name fields stay null.
+        /// The review button must therefore stay first in the XAML.
+        /// </summary>
+        private void ApplicationAp1()
+        {
+            Good = ApplicationBar.Buttons[0] as ApplicationBarIconButton;
+            Good.Text = AppResources.Ap1Review;
+        }
+
+        #region 文本栏及页面事件
+
+        //加载界面
+        private void IPUrl_Loaded(object sender, RoutedEventArgs e)
+        {
+            CallMethod();
+        }
+
+        
+        private void CallMethod()
+        {
+            try
+            {
+               // A missing "IP" parameter throws and is reported by the catch below instead of
+               // opening the chooser.
+               string Ip = NavigationContext.QueryString["IP"].ToString();
+                //显示IP
+                txt2.Text = Ip;
+                PhoneNumberChooserTask task001 = new PhoneNumberChooserTask();
+                task001.Completed += new EventHandler<PhoneNumberResult>((object s2, PhoneNumberResult e2) =>
+                {
+                    string newNunStr;
+                    if (e2.TaskResult == TaskResult.OK)
+                    {
+                        // The dialling prefix goes directly in front of the cleaned number. For
+                        // example, "17951" and "13800000000" dial "1795113800000000".
+                        newNunStr = _CommonHelper.RemoveStr86AndEmpty(e2.PhoneNumber);
+                        SimMsgData.Call(e2.DisplayName, Ip + newNunStr);
+                    }
+                    else
+                    {
+                        CancelEventArgs ee = new CancelEventArgs();
+                        OnBackKeyPress(ee);
+                    }
+                });
+                task001.Show();
+            }catch(Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnBackKeyPress(e);
+            // Back always navigates normally; nothing on this page stops it.
+            e.Cancel = false;
+        }
+
+
+        private void Button_Tap_1(object sender, GestureEventArgs e)
+        {
+            _CommonHelper.WaitAndShowTray("正在打来主程序，请稍候...", 0.6);
+            this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+        }
+
+        private void Button_Tap_2(object sender, GestureEventArgs e)
+        {
+            CallMethod();
+        }
+
+        #endregion
+
+
+    }
+}
