@@ -58,7 +58,7 @@ namespace IxtaDex.GB2312
             // 'T';//52218..52697
             //没有U,V
             // 'W';//52698..52979
-            // 'X';//52980..53640
+            // 'X';//52980..53688
             // 'Y';//53689..54480
             // 'Z';//54481..55289
 
@@ -145,7 +145,7 @@ namespace IxtaDex.GB2312
             {
                 return "W";
             }
-            else if ((iCnChar >= 52980) && (iCnChar <= 53640))
+            else if ((iCnChar >= 52980) && (iCnChar <= 53688))
             {
                 return "X";
             }
@@ -157,8 +157,7 @@ namespace IxtaDex.GB2312
             {
                 return "Z";
             }
-            // Codes outside all ranges, including the gap between the "X" and "Y" ranges, fall
-            // through to "#", which then acts as a group of its own.
+            // Codes outside all ranges fall through to "#", which then acts as a group of its own.
             return ("#");
         }
     }

@@ -8,7 +8,7 @@ namespace IxtaDex.Models
     /// fields directly; create and touch instances on the UI thread.
     /// </summary>
     [Table]
-     public class PeoData : DependencyObject
+     public partial class PeoData : DependencyObject
     {
        
          /// <summary>
