@@ -84,15 +84,20 @@ namespace IxtaDex
         }
 
 
-        private void Button_Tap_1(object sender, GestureEventArgs e)
+        private void Button_Tap_1(object sender, System.Windows.Input.GestureEventArgs e)
         {
             _CommonHelper.WaitAndShowTray("正在打来主程序，请稍候...", 0.6);
             this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
         }
 
-        private void Button_Tap_2(object sender, GestureEventArgs e)
+        private void Button_Tap_2(object sender, System.Windows.Input.GestureEventArgs e)
         {
             CallMethod();
+        }
+
+        private void Good_Click(object sender, EventArgs e)
+        {
+            _CommonHelper.GoodApp();
         }
 
         #endregion
