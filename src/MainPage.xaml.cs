@@ -1120,8 +1120,10 @@ namespace IxtaDex
             {
                 _CommonHelper.AddUmengClass("109", "添加IP次数");
                 this._CommonHelper.ShowAddIPInput(AppResources.ChooseIpNum);
-                // The handler is removed again in _CommonHelper__Change once a prefix is entered,
-                // so each add inserts only one row.
+                // _CommonHelper__Change removes the handler once a prefix is entered, but a
+                // cancelled or empty prompt leaves it hooked. Unhooking it first keeps it hooked
+                // once, so each add inserts only one row.
+                this._CommonHelper._Change -= new InputCompute(_CommonHelper__Change);
                 this._CommonHelper._Change += new InputCompute(_CommonHelper__Change);
                 return;
             }
@@ -1451,6 +1453,7 @@ namespace IxtaDex
                 }
             }
             this._CommonHelper.ShowPickBox(_list, AppResources.ChooseIpNum);
+            _CommonHelper._PickChange -= new PickBoxChange(_CommonHelper__PickChange);
             _CommonHelper._PickChange += new PickBoxChange(_CommonHelper__PickChange);
             // Opening the pick box raises OnNavigatedFrom. naviCom makes that call only unhook the
             // handler and skip the refresh save.
