@@ -50,6 +50,7 @@ namespace IxtaDex
         //推荐应用
         public void BindAppRecommend()
         {
+             AppRecList.Clear();
              // The order of these items must match the cases in
              // AppRecommendListBox_SelectionChanged: item 0 is the wallpaper app and item 1 is the
              // apps app.

@@ -39,6 +39,9 @@ namespace IxtaDex
         //加载界面
         private void IPUrl_Loaded(object sender, RoutedEventArgs e)
         {
+            // Loaded is raised again when the chooser returns, so the chooser opens on the first
+            // load only; the page's button opens it again.
+            Loaded -= IPUrl_Loaded;
             CallMethod();
         }
 

@@ -16,6 +16,7 @@ using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using System.Windows.Resources;
 using System.Windows.Threading;
+using System.Threading;
 using System.IO;
 using IxtaDex.Models;
 using IxtaDex.GB2312;
@@ -63,6 +64,14 @@ namespace IxtaDex
         ///  判断第一次下载状态
         /// </summary>
         private bool isFirst = true;
+        /// <summary>
+        /// Set once the first load has been started.
+        /// </summary>
+        private bool isLoading = false;
+        /// <summary>
+        /// The request of the running lookup chain. A response to any other request is dropped.
+        /// </summary>
+        private WebClient chainWc;
 
         #endregion
 
@@ -119,6 +128,7 @@ namespace IxtaDex
                         if (so != -1 || so == list.Count - 1)
                         {
                             this.isrefush = true;
+                            this.ind = so;
                             this.BindNumsResult(this.list[so]);
                         }
                     }
@@ -240,11 +250,12 @@ namespace IxtaDex
                     {
                         if (e1.Error == null)
                         {
-                            DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
-                            IxtaDex.num.Data n = (serializer.ReadObject(e1.Result) as num).data;
-                            n.CityService = n.city + n.service;
+                            // An error or malformed body throws here and leaves the region empty.
                             try
                             {
+                                DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
+                                IxtaDex.num.Data n = (serializer.ReadObject(e1.Result) as num).data;
+                                n.CityService = n.city + n.service;
                                 pd_Fu.PeoNumLocal = n.CityService == "" ? "" : n.CityService.Replace("中国", " ").Replace("GSM 网络", "")
                                     .Replace("TD-SCDMA 网络", "").Replace("CDMA2000 网络", "").Replace("WCDMA 网络", "").
                                     Replace("CDMA 网络", "");
@@ -426,6 +437,13 @@ namespace IxtaDex
                     // hidden until the load finishes.
                     if (isFirst)
                     {
+                        // The first load starts once; a later visit while it runs leaves it to
+                        // finish.
+                        if (isLoading)
+                        {
+                            return;
+                        }
+                        isLoading = true;
                         DispatcherTimer timer = new DispatcherTimer();
                         timer.Interval = TimeSpan.FromMilliseconds(400);
                         timer.Tick += (s1, e1) =>
@@ -656,6 +674,7 @@ namespace IxtaDex
                         // none, so isintA tracks which row in list the contact's first row is. For
                         // example, contacts with 0, 2 and 1 numbers start at rows 0, 1 and 3, and
                         // the photo goes onto that first row only.
+                        AutoResetEvent photoDone = new AutoResetEvent(false);
                         for (int i = 0; i < ieList.Count(); i++)
                         {
 
@@ -666,16 +685,29 @@ namespace IxtaDex
                                 {
                                     // The one shared 80x80 bitmap is reused for every contact, so
                                     // each photo is encoded into its own byte array before the
-                                    // next one is loaded.
-                                    bmp.LoadJpeg(stream);
-                                    using (MemoryStream s = new MemoryStream())
+                                    // next one is loaded. The bitmap belongs to the UI thread, so
+                                    // the photo is encoded there while this worker waits.
+                                    Dispatcher.BeginInvoke(() =>
                                     {
-                                        // Saves at quality 80. Seeking back to 0 does not affect
-                                        // ToArray, which always copies the whole stream.
-                                        bmp.SaveJpeg(s, bmp.PixelWidth, bmp.PixelHeight, 0, 80);
-                                        s.Seek(0, System.IO.SeekOrigin.Begin);
-                                        list[isintA].PeoBytes = s.ToArray();
-                                    }
+                                        try
+                                        {
+                                            bmp.LoadJpeg(stream);
+                                            using (MemoryStream s = new MemoryStream())
+                                            {
+                                                // Saves at quality 80. Seeking back to 0 does not
+                                                // affect ToArray, which always copies the whole
+                                                // stream.
+                                                bmp.SaveJpeg(s, bmp.PixelWidth, bmp.PixelHeight, 0, 80);
+                                                s.Seek(0, System.IO.SeekOrigin.Begin);
+                                                list[isintA].PeoBytes = s.ToArray();
+                                            }
+                                        }
+                                        finally
+                                        {
+                                            photoDone.Set();
+                                        }
+                                    });
+                                    photoDone.WaitOne();
                                 }
                                 if (ieList[i].PhoneNumbers.Count() == 0)
                                 {
@@ -705,7 +737,11 @@ namespace IxtaDex
                             }
                             BindToLongList();
                             CommonHelpMethod();
-                            this.BindNumsResult(list[ind]);
+                            // With no contacts there is no row to look up.
+                            if (ind < list.Count)
+                            {
+                                this.BindNumsResult(list[ind]);
+                            }
                         }
                         else//从本地读写的话
                         {
@@ -737,9 +773,11 @@ namespace IxtaDex
                             {
                                 CommonHelpMethod();
                                 int so = Convert.ToInt32(IsolatedStorageSettings.ApplicationSettings["ind"]);
-                                if (so != -1)
+                                // The saved row is past the end when contacts were removed since.
+                                if (so != -1 && so < list.Count)
                                 {
                                     this.isrefush = true;
+                                    this.ind = so;
                                     this.BindNumsResult(list[so]);
                                 }
                             }
@@ -763,6 +801,7 @@ namespace IxtaDex
             string url = cnn.PeoNums.Trim();
             url = _CommonHelper.RemoveStr86AndEmpty(url);
             WebClient wc = new WebClient();
+            this.chainWc = wc;
             wc.OpenReadAsync(new Uri("http://haoma.lovebizhi.com/api.php?number=" + url, UriKind.Absolute));
             wc.OpenReadCompleted += wc_OpenReadCompleted;
         }
@@ -819,21 +858,34 @@ namespace IxtaDex
         {
             // Lookups run one at a time. Each completed response fills list[ind], moves ind
             // forward, and only then starts the request for the next row. The whole chain
-            // therefore stops at the first failed or unparsable response.
+            // therefore stops at the first failed response. A response to a request of a cancelled
+            // or replaced chain is dropped, so only one chain moves ind.
+            if (sender != this.chainWc)
+            {
+                return;
+            }
             if (e.Error == null)
             {
                 try
                 {
-                    DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
-                    IxtaDex.num.Data n = (serializer.ReadObject(e.Result) as num).data;
-                    n.CityService = n.city + n.service;
-                    // Removes "中国" and the network-type suffixes so that only the region and
-                    // carrier text is left. An empty city plus service stays empty.
-                    list[ind].PeoNumLocal = n.CityService == "" ? "" : n.CityService.Replace("中国", "").Replace("GSM 网络", "")
-                        .Replace("TD-SCDMA 网络", "").Replace("CDMA2000 网络", "").Replace("WCDMA 网络", "").
-                        Replace("CDMA 网络", "");
-                    list[ind].PostCode = n.postcode;
-                    list[ind].TeleCode = n.telecode;
+                    try
+                    {
+                        DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
+                        IxtaDex.num.Data n = (serializer.ReadObject(e.Result) as num).data;
+                        n.CityService = n.city + n.service;
+                        // Removes "中国" and the network-type suffixes so that only the region and
+                        // carrier text is left. An empty city plus service stays empty.
+                        list[ind].PeoNumLocal = n.CityService == "" ? "" : n.CityService.Replace("中国", "").Replace("GSM 网络", "")
+                            .Replace("TD-SCDMA 网络", "").Replace("CDMA2000 网络", "").Replace("WCDMA 网络", "").
+                            Replace("CDMA 网络", "");
+                        list[ind].PostCode = n.postcode;
+                        list[ind].TeleCode = n.telecode;
+                    }
+                    catch
+                    {
+                        // An unparsable answer, as for a contact without a number, leaves this
+                        // row as it was, and the chain goes on with the next row.
+                    }
                     ind++;
                     ProcessContract(ind, list.Count);
 
@@ -861,8 +913,12 @@ namespace IxtaDex
                         dt.Tick += (ss, ee) =>
                         {
                             sbGrid2.Begin();
-                            sbGrid2.Completed += (sb2, eb2) =>
+                            // Each handler on the shared storyboard unhooks itself, so a later
+                            // run of sbGrid2 does not repeat it.
+                            EventHandler saved = null;
+                            saved = (sb2, eb2) =>
                             {
+                                sbGrid2.Completed -= saved;
                                 _CommonHelper.ShowMsg(AppResources.SaveSuccess);
                                 CommonHelpMethod();
                                 isrefush = false;
@@ -871,6 +927,7 @@ namespace IxtaDex
                                 IsolatedStorageSettings.ApplicationSettings["ind"] = -1;
                                 this.stEnum = string.Empty;
                             };
+                            sbGrid2.Completed += saved;
                             dt.Stop();
                         };
                         dt.Start();
@@ -887,12 +944,15 @@ namespace IxtaDex
                 this._CommonHelper.ShowMsg(AppResources.NotNetWork);
                 isNotNet = false;
                 sbGrid2.Begin();
-                sbGrid2.Completed += (sb2, eb2) =>
+                EventHandler failed = null;
+                failed = (sb2, eb2) =>
                 {
+                    sbGrid2.Completed -= failed;
                     this.visGrid.Visibility = Visibility.Collapsed;
                     PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Enabled;
                     this.ApplicationBar.IsVisible = true;
                 };
+                sbGrid2.Completed += failed;
                 this.isrefush = true;
                 this.stEnum = string.Empty;
             }
@@ -1004,17 +1064,21 @@ namespace IxtaDex
         {
             // After the loading animation, isrefush chooses between running online lookups and
             // only binding the list that is already loaded.
-            if (isrefush)
+            if (isrefush && list.Count != 0)
             {
-                // A refresh resumes at reflshInd rather than at 0. This lets a cancelled run
-                // continue after the row that was in progress.
-                this.ind = this.reflshInd;
+                // A refresh after a cancel resumes once at reflshInd, the row after the one that
+                // was in progress, or at 0 when that is past the last row. Later refreshes start
+                // at 0.
+                this.ind = this.reflshInd < list.Count ? this.reflshInd : 0;
+                this.reflshInd = 0;
                 this.isNotNet = true;
                 this.BindNumsResult(list[ind]);
                 _CommonHelper.AddUmengClass("110", "更新数据库");
             }
             else if (!isFirst)
             {
+                // With no contacts a refresh has nothing to look up, so it ends here.
+                this.stEnum = string.Empty;
                 BindToLongList();
                 CommonHelpMethod();
                 if (list.Count >= 46)
@@ -1042,8 +1106,9 @@ namespace IxtaDex
                 this.stEnum = string.Empty;
                 this.CommonHelpMethod();
                 e.Cancel = true;
-                // Cancelling during an update skips past the row whose lookup is in progress, so
-                // the next refresh starts at the following row.
+                // Cancelling during an update stops the chain and skips past the row whose lookup
+                // is in progress, so the next refresh starts at the following row.
+                this.chainWc = null;
                 this.reflshInd = ind + 1;
             }
             else

@@ -127,6 +127,7 @@ namespace IxtaDex
                         }
                         finally
                         {
+                            e1.Result.Close();
                             _CommonHelper.Cancel();
                         }
                     }
@@ -215,7 +216,7 @@ namespace IxtaDex
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine(AppResources.PhoneName + temp.PName);
-            sb.AppendLine(AppResources.PhoneNumDuan + temp.PNo);
+            sb.AppendLine(AppResources.PhoneNumDuan + temp.PDuan);
             sb.AppendLine(AppResources.PhoneNumLocal + temp.PLocal);
             sb.AppendLine(AppResources.PhoneNumWho + temp.PWho);
             sb.AppendLine(AppResources.PhoneServiceCode + temp.TelCode);

@@ -94,8 +94,11 @@ namespace IxtaDex.Models
             Microsoft.Xna.Framework.FrameworkDispatcher.Update();
             // The path is relative to the installed app package, so the file must be included as
             // content.
-            Stream sr = TitleContainer.OpenStream(@"Sonds\song.wav");
-            SoundEffect se = SoundEffect.FromStream(sr);
+            SoundEffect se;
+            using (Stream sr = TitleContainer.OpenStream(@"Sonds\song.wav"))
+            {
+                se = SoundEffect.FromStream(sr);
+            }
             se.Play();
             MediaElement _MediaElement = new MediaElement();
 
