@@ -144,7 +144,6 @@ namespace IxtaDex
                 secondaryTile.BackgroundImage = new Uri(imgPath, UriKind.Relative);//"Background.png"
                 secondaryTile.Title = title;
 
-                ShellTileSchedule sts = new ShellTileSchedule();
                 try
                 {
                     // Creating a tile whose navigation URI already has a tile throws, which is
@@ -259,7 +258,6 @@ namespace IxtaDex
         /// <param name="title"></param>
         public void ShowPickBox(List<string> list, string title)
         {
-            int i = list.Count;
             // A new dialog replaces the field each call, so dialog_Closed reads whichever dialog
             // was shown last.
             dialog = new PickerBoxDialog();

@@ -52,19 +52,17 @@ namespace IxtaDex
             {
                // A missing "IP" parameter throws and is reported by the catch below instead of
                // opening the chooser.
-               string Ip = NavigationContext.QueryString["IP"].ToString();
+               string Ip = NavigationContext.QueryString["IP"];
                 //显示IP
                 txt2.Text = Ip;
                 PhoneNumberChooserTask task001 = new PhoneNumberChooserTask();
                 task001.Completed += new EventHandler<PhoneNumberResult>((object s2, PhoneNumberResult e2) =>
                 {
-                    string newNunStr;
                     if (e2.TaskResult == TaskResult.OK)
                     {
                         // The dialling prefix goes directly in front of the cleaned number. For
                         // example, "17951" and "13800000000" dial "1795113800000000".
-                        newNunStr = _CommonHelper.RemoveStr86AndEmpty(e2.PhoneNumber);
-                        SimMsgData.Call(e2.DisplayName, Ip + newNunStr);
+                        SimMsgData.Call(e2.DisplayName, Ip + _CommonHelper.RemoveStr86AndEmpty(e2.PhoneNumber));
                     }
                     else
                     {

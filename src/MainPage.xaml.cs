@@ -254,7 +254,7 @@ namespace IxtaDex
                             try
                             {
                                 DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
-                                IxtaDex.num.Data n = (serializer.ReadObject(e1.Result) as num).data;
+                                num.Data n = (serializer.ReadObject(e1.Result) as num).data;
                                 n.CityService = n.city + n.service;
                                 pd_Fu.PeoNumLocal = n.CityService == "" ? "" : n.CityService.Replace("中国", " ").Replace("GSM 网络", "")
                                     .Replace("TD-SCDMA 网络", "").Replace("CDMA2000 网络", "").Replace("WCDMA 网络", "").
@@ -516,9 +516,9 @@ namespace IxtaDex
             string key = "#|A|B|C|D|E|F|G|H|I|J|K|L|M|N|O|P|Q|R|S|T|U|V|W|X|Y|Z";
             foreach (string item in key.Split('|'))
             {
-                ItemInGroup pig = new ItemInGroup(item.ToString());
+                ItemInGroup pig = new ItemInGroup(item);
                 appGroups.Add(pig);
-                appGroupDic[item.ToString()] = pig;
+                appGroupDic[item] = pig;
             }
             foreach (var PeoList in list)
             {
@@ -590,7 +590,7 @@ namespace IxtaDex
                         if (item.PhoneNumbers.Count() == 0)
                         {
                             PeoData2 aData = new PeoData2();
-                            aData.PeoName = (item.DisplayName).Trim();
+                            aData.PeoName = item.DisplayName.Trim();
                             aData.Wid = 80;
                             aData.PeoNums = "-";
                             aData.Vertory = "Center";
@@ -605,7 +605,7 @@ namespace IxtaDex
                             for (int n = 0; n < item.PhoneNumbers.Count(); n++)
                             {
                                 PeoData2 aData = new PeoData2();
-                                aData.PeoName = (item.DisplayName).Trim();
+                                aData.PeoName = item.DisplayName.Trim();
                                 aData.Wid = 80;
                                 aData.PeoNums = _CommonHelper.RemoveStr86AndEmpty(item.PhoneNumbers.ToList()[n].PhoneNumber);
                                 // The first number of a contact gets the full-size header row.
@@ -818,9 +818,8 @@ namespace IxtaDex
                 // Percentage rounded to two decimals, then scaled. For example, 3 of 8 gives
                 // 0.375, which rounds to 0.38 and returns 38. If n2 is zero the float division
                 // gives infinity, Convert.ToDecimal throws, and 0 is returned.
-                decimal d2 = Convert.ToDecimal(float.Parse(n1.ToString()) / float.Parse(n2.ToString()));
-                int it = Convert.ToInt32(Math.Round(d2, 2) * 100);
-                return it;
+                decimal d2 = Convert.ToDecimal((float)n1 / n2);
+                return Convert.ToInt32(Math.Round(d2, 2) * 100);
             }
             catch
             {
@@ -840,7 +839,7 @@ namespace IxtaDex
                 perviTxt.Height = 27;
                 // Same calculation as ProcessContract2, but the result is written to the progress
                 // text straight away instead of being returned.
-                decimal d2 = Convert.ToDecimal(float.Parse(n1.ToString()) / float.Parse(n2.ToString()));
+                decimal d2 = Convert.ToDecimal((float)n1 / n2);
                 int it = Convert.ToInt32(Math.Round(d2, 2) * 100);
                 perviTxt.Text = AppResources.Completed + it + "%";
             }
@@ -871,7 +870,7 @@ namespace IxtaDex
                     try
                     {
                         DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
-                        IxtaDex.num.Data n = (serializer.ReadObject(e.Result) as num).data;
+                        num.Data n = (serializer.ReadObject(e.Result) as num).data;
                         n.CityService = n.city + n.service;
                         // Removes "中国" and the network-type suffixes so that only the region and
                         // carrier text is left. An empty city plus service stays empty.

@@ -56,7 +56,7 @@ namespace IxtaDex
             {
                 // The number is cleaned before it is used in the query URL, the display and the
                 // history key, so the same number is stored only once in one form.
-                string str = _CommonHelper.RemoveStr86AndEmpty((NavigationContext.QueryString["nums"]).ToString());
+                string str = _CommonHelper.RemoveStr86AndEmpty(NavigationContext.QueryString["nums"]);
                 
                 _CommonHelper.WaitAndShowTray(AppResources.PleaseHoldOn, 0.6);
 

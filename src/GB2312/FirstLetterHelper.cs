@@ -27,10 +27,10 @@ namespace IxtaDex.GB2312
             }
 
             // get the array of byte from the single char
-            int i1 = (short)(ZW[0]);
+            int i1 = ZW[0];
             // If CnChar holds more than one character, only the first two bytes are used, so the
             // first character decides the result.
-            int i2 = (short)(ZW[1]);
+            int i2 = ZW[1];
             // The two bytes form one number with the lead byte high; for example bytes 176 and 161
             // give 176*256+161 = 45217, which falls in the "A" range.
             iCnChar = i1 * 256 + i2;
@@ -158,7 +158,7 @@ namespace IxtaDex.GB2312
                 return "Z";
             }
             // Codes outside all ranges fall through to "#", which then acts as a group of its own.
-            return ("#");
+            return "#";
         }
     }
 }

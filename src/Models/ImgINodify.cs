@@ -20,11 +20,10 @@ namespace IxtaDex.Models
         {
             if (value as byte[] == null)
                 return null;
-            BitmapImage img = new BitmapImage();
             byte[] bytes = value as byte[];
             using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
             {
-                img = new BitmapImage();
+                BitmapImage img = new BitmapImage();
                 // The image is decoded from the stream here, while it is still open inside the
                 // using block.
                 img.SetSource(ms);
@@ -51,18 +50,15 @@ namespace IxtaDex.Models
             byte[] bytes = value as byte[];
             if (bytes == null)
             {
-                BitmapImage bimgs = new BitmapImage(new Uri("Images/head_common.png", UriKind.Relative));
-                return bimgs;
+                return new BitmapImage(new Uri("Images/head_common.png", UriKind.Relative));
             }
             else if (bytes.Length == 0)
             {
-                BitmapImage bimgs = new BitmapImage(new Uri("Images/Add.png", UriKind.Relative));
-                return bimgs;
+                return new BitmapImage(new Uri("Images/Add.png", UriKind.Relative));
             }
-            BitmapImage img = new BitmapImage();
             using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
             {
-                img = new BitmapImage();
+                BitmapImage img = new BitmapImage();
                 img.SetSource(ms);
 
                 return img;
@@ -85,14 +81,12 @@ namespace IxtaDex.Models
         {
             if (value == null)
             {
-                BitmapImage bimgs = new BitmapImage(new Uri("Images/head_common.png", UriKind.Relative));
-                return bimgs;
+                return new BitmapImage(new Uri("Images/head_common.png", UriKind.Relative));
             }
             byte[] bytes = value as byte[];
-            BitmapImage img = new BitmapImage();
             using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
             {
-                img = new BitmapImage();
+                BitmapImage img = new BitmapImage();
                 img.SetSource(ms);
 
                 return img;

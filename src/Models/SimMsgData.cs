@@ -100,7 +100,6 @@ namespace IxtaDex.Models
                 se = SoundEffect.FromStream(sr);
             }
             se.Play();
-            MediaElement _MediaElement = new MediaElement();
 
         }
     }

@@ -9,7 +9,7 @@ namespace IxtaDex.UserControls
     /// <summary>
     /// Receives the tapped button's Tag as text.
     /// </summary>
-    public delegate void SelBtnText(string thisContent);//委托1
+    public delegate void SelBtnText(string thisContent);
 
     public partial class TelteTia_NumsControl : UserControl
     {
@@ -17,7 +17,7 @@ namespace IxtaDex.UserControls
        /// Subscribers get a digit from "0" to "9", or the localized AppResources strings for send
        /// message, call or search. They must compare against those same resource strings.
        /// </summary>
-       public event SelBtnText _SelBtnText;//事件1，提供所按按钮的标识
+       public event SelBtnText _SelBtnText;//提供所按按钮的标识
         private bool isf = true;
         private bool b=true;
         public TelteTia_NumsControl()
@@ -130,7 +130,7 @@ namespace IxtaDex.UserControls
         private void btn_Click(object sender, RoutedEventArgs e)
         {
             string btnContent = (sender as Button).Tag.ToString();
-            _SelBtnText(btnContent);//事件2
+            _SelBtnText(btnContent);
         }
 
 
