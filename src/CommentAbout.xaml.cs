@@ -74,16 +74,16 @@ namespace IxtaDex
 
         private void AppRecommendListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            int getselct=AppRecommendListBox.SelectedIndex;
+            int selected=AppRecommendListBox.SelectedIndex;
             // Setting SelectedIndex back to -1 below raises this event again, so that call returns
             // here. The reset also lets the same item be tapped twice in a row.
-            if(getselct==-1)
+            if(selected==-1)
             {
                 return;
             }
             Microsoft.Phone.Tasks.MarketplaceDetailTask market = new Microsoft.Phone.Tasks.MarketplaceDetailTask();
             market.ContentType = Microsoft.Phone.Tasks.MarketplaceContentType.Applications;
-            switch(getselct)
+            switch(selected)
             {
                 case 0:
                     _CommonHelper.AddUmengClass("106", "点击爱壁纸HD");
@@ -104,7 +104,7 @@ namespace IxtaDex
 
         private void share_Click(object sender, RoutedEventArgs e)
         {
-            _CommonHelper.ShareYouApp("http://www.windowsphone.com/s?appid=THIS_APP_ID", "有款好软件", "贝塔号码归属地");
+            _CommonHelper.ShareYourApp("http://www.windowsphone.com/s?appid=THIS_APP_ID", "有款好软件", "贝塔号码归属地");
         }
 
 

@@ -52,7 +52,7 @@ namespace IxtaDex
         /// <summary>
         /// 分享应用程序
         /// </summary>
-        public void ShareYouApp(string appPath, string title, string message)
+        public void ShareYourApp(string appPath, string title, string message)
         {
             try
             {

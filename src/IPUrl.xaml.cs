@@ -55,8 +55,8 @@ namespace IxtaDex
                string Ip = NavigationContext.QueryString["IP"];
                 //显示IP
                 txt2.Text = Ip;
-                PhoneNumberChooserTask task001 = new PhoneNumberChooserTask();
-                task001.Completed += new EventHandler<PhoneNumberResult>((object s2, PhoneNumberResult e2) =>
+                PhoneNumberChooserTask chooser = new PhoneNumberChooserTask();
+                chooser.Completed += new EventHandler<PhoneNumberResult>((object s2, PhoneNumberResult e2) =>
                 {
                     if (e2.TaskResult == TaskResult.OK)
                     {
@@ -70,7 +70,7 @@ namespace IxtaDex
                         OnBackKeyPress(ee);
                     }
                 });
-                task001.Show();
+                chooser.Show();
             }catch(Exception ex)
             {
                 MessageBox.Show(ex.Message);

@@ -45,7 +45,7 @@ namespace IxtaDex
         /// <summary>
         /// 获得的用户
         /// </summary>
-        List<Microsoft.Phone.UserData.Contact> ieList = new List<Microsoft.Phone.UserData.Contact>();
+        List<Microsoft.Phone.UserData.Contact> contactList = new List<Microsoft.Phone.UserData.Contact>();
         /// <summary>
         /// 获得图片
         /// </summary>
@@ -53,13 +53,13 @@ namespace IxtaDex
         /// <summary>
         /// 后台工作
         /// </summary>
-        BackgroundWorker bWer = new BackgroundWorker();
+        BackgroundWorker contactWorker = new BackgroundWorker();
         /// <summary>
         /// 是否可以刷新
         /// </summary>
-        private bool isrefush = false;
+        private bool isRefreshing = false;
 
-        private int reflshInd = 0;
+        private int refreshInd = 0;
         /// <summary>
         ///  判断第一次下载状态
         /// </summary>
@@ -89,7 +89,7 @@ namespace IxtaDex
         /// <summary>
         /// 用来控制是否弹出是否退出
         /// </summary>
-        private string stEnum = string.Empty;
+        private string updateState = string.Empty;
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
             base.OnNavigatedTo(e);
@@ -111,7 +111,7 @@ namespace IxtaDex
                     BindIpList();
                     /////绑定历史记录
                     BindHistory();
-                    AppliCationAp1();
+                    ApplicationAp1();
                     break;
                 //当前导航是从另一个页面返回时时执行
                 case NavigationMode.Back:
@@ -127,7 +127,7 @@ namespace IxtaDex
                         int so = Convert.ToInt32(IsolatedStorageSettings.ApplicationSettings["ind"]);
                         if (so != -1 || so == list.Count - 1)
                         {
-                            this.isrefush = true;
+                            this.isRefreshing = true;
                             this.ind = so;
                             this.BindNumsResult(this.list[so]);
                         }
@@ -147,7 +147,7 @@ namespace IxtaDex
         /// </summary>
         private void TxtTips()
         {
-            if (SimMsgData.obeHost.Count == 0)
+            if (SimMsgData.historyList.Count == 0)
             {
                 this.txtTips.Visibility = Visibility.Visible;
             }
@@ -193,7 +193,7 @@ namespace IxtaDex
                 this.SearchNumsLocal();
                 return;
             }
-            SimMsgData.Songs();
+            SimMsgData.PlaySound();
             ///如果txtnums里面为空，则掉落出去，文字是空的情况下掉落进去
             if (string.IsNullOrEmpty(nums))
             {
@@ -214,35 +214,35 @@ namespace IxtaDex
         }
 
         //绑定类似
-        private void BindLikeData(string likTxt)
+        private void BindLikeData(string likeTxt)
         {
             // Matching is by substring, so typed digits can match anywhere in a stored number. The
             // first match in list order is shown.
-            var han = list.FirstOrDefault(s => s.PeoNums.Contains(likTxt));
-            if (string.IsNullOrEmpty(likTxt))
+            var match = list.FirstOrDefault(s => s.PeoNums.Contains(likeTxt));
+            if (string.IsNullOrEmpty(likeTxt))
             {
                 this.likeGrid.DataContext = null;
                 return;
             }
-            else if (han == null)
+            else if (match == null)
             {
                 // isSel keeps the placeholder from being recreated on every keystroke. It is reset
                 // when the text is cleared or shortened below 7 digits, or when a match appears.
                 if (isSel)
                 {
-                    pd_Fu = new PeoData();
-                    pd_Fu.PeoName = AppResources.AddToContract;
-                    pd_Fu.PeoBytes = new byte[] { };
+                    likeData = new PeoData();
+                    likeData.PeoName = AppResources.AddToContract;
+                    likeData.PeoBytes = new byte[] { };
                     // "Center" marks the add-contact placeholder. Grid_Tap checks this value to
                     // open the add-contact entry instead of the detail page.
-                    pd_Fu.Vertory = "Center";
+                    likeData.Vertory = "Center";
                     likeGrid.DataContext = null;
-                    this.likeGrid.DataContext = pd_Fu;
+                    this.likeGrid.DataContext = likeData;
                     isSel = false;
                 }
                 // The online lookup runs only for 7 or more digits and only while the placeholder
                 // has no region yet, so later keystrokes do not repeat it.
-                if (txtNums.Text.Length >= 7 && string.IsNullOrEmpty(pd_Fu.PeoNumLocal))
+                if (txtNums.Text.Length >= 7 && string.IsNullOrEmpty(likeData.PeoNumLocal))
                 {
                     WebClient wc = new WebClient();
                     wc.OpenReadAsync(new Uri("http://haoma.lovebizhi.com/api.php?number=" + this.txtNums.Text, UriKind.Absolute));
@@ -256,7 +256,7 @@ namespace IxtaDex
                                 DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(num));
                                 num.Data n = (serializer.ReadObject(e1.Result) as num).data;
                                 n.CityService = n.city + n.service;
-                                pd_Fu.PeoNumLocal = n.CityService == "" ? "" : n.CityService.Replace("中国", " ").Replace("GSM 网络", "")
+                                likeData.PeoNumLocal = n.CityService == "" ? "" : n.CityService.Replace("中国", " ").Replace("GSM 网络", "")
                                     .Replace("TD-SCDMA 网络", "").Replace("CDMA2000 网络", "").Replace("WCDMA 网络", "").
                                     Replace("CDMA 网络", "");
                             }
@@ -267,22 +267,22 @@ namespace IxtaDex
             }
             else
             {
-                pd_Fu = new PeoData();
-                pd_Fu.PeoBytes = han.PeoBytes;
-                pd_Fu.PeoName = han.PeoName;
-                pd_Fu.PeoNums = han.PeoNums;
-                pd_Fu.PeoNumLocal = han.PeoNumLocal;
-                pd_Fu.PostCode = han.PostCode;
-                pd_Fu.TeleCode = han.TeleCode;
-                pd_Fu.Vertory = "Top";
-                pd_Fu.Vertory1 = "Bottom";
+                likeData = new PeoData();
+                likeData.PeoBytes = match.PeoBytes;
+                likeData.PeoName = match.PeoName;
+                likeData.PeoNums = match.PeoNums;
+                likeData.PeoNumLocal = match.PeoNumLocal;
+                likeData.PostCode = match.PostCode;
+                likeData.TeleCode = match.TeleCode;
+                likeData.Vertory = "Top";
+                likeData.Vertory1 = "Bottom";
                 likeGrid.DataContext = null;
-                this.likeGrid.DataContext = pd_Fu;
+                this.likeGrid.DataContext = likeData;
                 isSel = true;
             }
         }
 
-        PeoData pd_Fu;
+        PeoData likeData;
         /// <summary>
         /// 相似号码点击事件
         /// </summary>
@@ -300,7 +300,7 @@ namespace IxtaDex
             ///如果是最后一条则。是增加新的人员输入框
             if (pd.Vertory == "Center")
             {
-                SimMsgData.AddContract(this.txtNums.Text);
+                SimMsgData.AddContact(this.txtNums.Text);
                 return;
             }
             this.NavigationService.Navigate(new Uri("/TelteTia_SearchPage.xaml?tyInd=1", UriKind.Relative));
@@ -323,11 +323,11 @@ namespace IxtaDex
         /// </summary>
         private void BindHistory()
         {
-            if (SimMsgData.obeHost.Count == 0)
+            if (SimMsgData.historyList.Count == 0)
             {
                 this.clean.Visibility = Visibility.Collapsed;
             }
-            this.lbHost.ItemsSource = SimMsgData.obeHost;
+            this.lbHost.ItemsSource = SimMsgData.historyList;
             this.TxtTips();
             this.ApplicationBar = (ApplicationBar)this.Resources["ap1"];
         }
@@ -362,7 +362,7 @@ namespace IxtaDex
                 {
                     {
                         List<HostoryTable> ht = db.HostoryTable.OrderByDescending(h => h.Id).ToList();
-                        ht.ForEach(h => { SimMsgData.obeHost.Add(h); });
+                        ht.ForEach(h => { SimMsgData.historyList.Add(h); });
                     }
                     {
                         int count = db.IPTable.ToList().Count;
@@ -428,7 +428,7 @@ namespace IxtaDex
             {
                 //组件一选中时
                 case 0:
-                    AppliCationAp1();
+                    ApplicationAp1();
                     break;
                 //组件二选中时
                 case 1:
@@ -449,7 +449,7 @@ namespace IxtaDex
                         timer.Tick += (s1, e1) =>
                         {
                             timer.Stop();
-                            BingProsToBox3();
+                            BindContactsWithProgress();
                         };
                         timer.Start();
                         return;
@@ -458,21 +458,21 @@ namespace IxtaDex
                     // turns group headers on at 46 or more.
                     if (list.Count > 46)
                     {
-                        AppliCationAp3();
+                        ApplicationAp3();
                     }
                     else
                     {
-                        AppliCationAp2();
+                        ApplicationAp2();
                     }
                     base.ApplicationBar.IsVisible = true;
                     break;
                 //组件三选中时
                 case 2:
-                    AppliCationAp1();
+                    ApplicationAp1();
                     break;
                 //组件四选中时
                 case 3:
-                    AppliCationAp1();
+                    ApplicationAp1();
                     break;
                 default: break;
             }
@@ -482,7 +482,7 @@ namespace IxtaDex
         /// <summary>
         /// 没有标题，有删除订阅号码选项
         /// </summary>
-        private void AppliCationAp1()
+        private void ApplicationAp1()
         {
             this.ApplicationBar = (ApplicationBar)Resources["ap1"];
             (this.ApplicationBar.Buttons[0] as ApplicationBarIconButton).Text = AppResources.Ap1Review;
@@ -492,14 +492,14 @@ namespace IxtaDex
         /// <summary>
         /// 显示，读取，检查订阅
         /// </summary>
-        private void AppliCationAp2()
+        private void ApplicationAp2()
         {
             this.ApplicationBar = (ApplicationBar)Resources["ap2"];
             (this.ApplicationBar.Buttons[0] as ApplicationBarIconButton).Text = AppResources.Ap1Review;
             (this.ApplicationBar.Buttons[1] as ApplicationBarIconButton).Text = AppResources.UpdateDB;
         }
 
-        private void AppliCationAp3()
+        private void ApplicationAp3()
         {
             this.ApplicationBar = (ApplicationBar)Resources["ap3"];
             (this.ApplicationBar.Buttons[0] as ApplicationBarIconButton).Text = AppResources.Ap1Review;
@@ -520,16 +520,16 @@ namespace IxtaDex
                 appGroups.Add(pig);
                 appGroupDic[item] = pig;
             }
-            foreach (var PeoList in list)
+            foreach (var peo in list)
             {
                 // A first letter outside A-Z, including a null FirstWord, goes into the "#" group.
-                if (appGroupDic.Keys.Contains(PeoList.FirstWord))
+                if (appGroupDic.Keys.Contains(peo.FirstWord))
                 {
-                    appGroupDic[PeoList.FirstWord].Add(PeoList);
+                    appGroupDic[peo.FirstWord].Add(peo);
                 }
                 else
                 {
-                    appGroupDic["#"].Add(PeoList);
+                    appGroupDic["#"].Add(peo);
                 }
             }
             // Group header templates are applied only at 46 contacts or more. Smaller lists show
@@ -544,7 +544,7 @@ namespace IxtaDex
         /// <summary>
         /// 绑定联系人到进度条中
         /// </summary>
-        private void BingProsToBox3()
+        private void BindContactsWithProgress()
         {
             //是否自动锁屏，禁用
             PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Disabled;
@@ -571,10 +571,10 @@ namespace IxtaDex
             cons.SearchAsync(string.Empty, FilterKind.DisplayName, "Contacts Test");
             cons.SearchCompleted += (s2, e2) =>
             {
-                this.ieList = e2.Results.ToList();
-                this.bWer.WorkerReportsProgress = true;
+                this.contactList = e2.Results.ToList();
+                this.contactWorker.WorkerReportsProgress = true;
                 ///获取进度之后
-                this.bWer.DoWork += (s1, e1) =>
+                this.contactWorker.DoWork += (s1, e1) =>
                 {
                     int countcc = 0;
                     int countsum = e2.Results.Count();
@@ -585,7 +585,7 @@ namespace IxtaDex
                         if (isFirst)///只有第一次的时候，才会显示下载进度条
                         {
                             countcc++;
-                            bWer.ReportProgress(ProcessContract2(countcc, countsum));
+                            contactWorker.ReportProgress(ProgressPercent(countcc, countsum));
                         }
                         if (item.PhoneNumbers.Count() == 0)
                         {
@@ -635,14 +635,14 @@ namespace IxtaDex
                     isFirst = false;
                 };
                 ///进度表改变之后
-                this.bWer.ProgressChanged += (s1, e1) =>
+                this.contactWorker.ProgressChanged += (s1, e1) =>
                 {
                     perviTxt.Height = 27;
                     perviTxt.Text = AppResources.Completed + e1.ProgressPercentage + "%";
 
                 };
                 ///下载完成之后
-                this.bWer.RunWorkerCompleted += (s1, e1) =>
+                this.contactWorker.RunWorkerCompleted += (s1, e1) =>
                 {
                     // This runs back on the UI thread. The rows built in the worker are copied
                     // into the bound collection here.
@@ -662,23 +662,23 @@ namespace IxtaDex
                     }
 
                     //创建一个工作线程
-                    BackgroundWorker b = new BackgroundWorker();
+                    BackgroundWorker photoWorker = new BackgroundWorker();
 
-                    b.WorkerReportsProgress = true;
+                    photoWorker.WorkerReportsProgress = true;
                     ///初始化工作线程
-                    b.DoWork += (s3, e3) =>
+                    photoWorker.DoWork += (s3, e3) =>
                     {
                         ///记录组
-                        int isintA = 0;
+                        int firstRow = 0;
                         // Each contact becomes one row per phone number, or a single row if it has
-                        // none, so isintA tracks which row in list the contact's first row is. For
-                        // example, contacts with 0, 2 and 1 numbers start at rows 0, 1 and 3, and
-                        // the photo goes onto that first row only.
+                        // none, so firstRow tracks which row in list the contact's first row is.
+                        // For example, contacts with 0, 2 and 1 numbers start at rows 0, 1 and 3,
+                        // and the photo goes onto that first row only.
                         AutoResetEvent photoDone = new AutoResetEvent(false);
-                        for (int i = 0; i < ieList.Count(); i++)
+                        for (int i = 0; i < contactList.Count(); i++)
                         {
 
-                            using (Stream stream = ieList[i].GetPicture())
+                            using (Stream stream = contactList[i].GetPicture())
                             {
 
                                 if (stream != null)
@@ -699,7 +699,7 @@ namespace IxtaDex
                                                 // stream.
                                                 bmp.SaveJpeg(s, bmp.PixelWidth, bmp.PixelHeight, 0, 80);
                                                 s.Seek(0, System.IO.SeekOrigin.Begin);
-                                                list[isintA].PeoBytes = s.ToArray();
+                                                list[firstRow].PeoBytes = s.ToArray();
                                             }
                                         }
                                         finally
@@ -709,19 +709,19 @@ namespace IxtaDex
                                     });
                                     photoDone.WaitOne();
                                 }
-                                if (ieList[i].PhoneNumbers.Count() == 0)
+                                if (contactList[i].PhoneNumbers.Count() == 0)
                                 {
-                                    isintA++;
+                                    firstRow++;
                                 }
                                 else
                                 {
-                                    isintA = isintA + ieList[i].PhoneNumbers.Count();
+                                    firstRow = firstRow + contactList[i].PhoneNumbers.Count();
                                 }
                             }
                         }
                     };
                     ///订阅任务完成
-                    b.RunWorkerCompleted += (s3, e3) =>
+                    photoWorker.RunWorkerCompleted += (s3, e3) =>
                     {
                         // IsReadFromDB is set only when contacts were already stored. Without
                         // stored data, every row is looked up online starting at ind.
@@ -729,14 +729,14 @@ namespace IxtaDex
                         {
                             if (list.Count >= 46)
                             {
-                                AppliCationAp3();
+                                ApplicationAp3();
                             }
                             else
                             {
-                                AppliCationAp2();
+                                ApplicationAp2();
                             }
                             BindToLongList();
-                            CommonHelpMethod();
+                            EndLoading();
                             // With no contacts there is no row to look up.
                             if (ind < list.Count)
                             {
@@ -769,36 +769,36 @@ namespace IxtaDex
                                 SimMsgData.list = db.PeoDataTable.ToList();
                             }
                             BindToLongList();
-                            if (!isrefush)
+                            if (!isRefreshing)
                             {
-                                CommonHelpMethod();
+                                EndLoading();
                                 int so = Convert.ToInt32(IsolatedStorageSettings.ApplicationSettings["ind"]);
                                 // The saved row is past the end when contacts were removed since.
                                 if (so != -1 && so < list.Count)
                                 {
-                                    this.isrefush = true;
+                                    this.isRefreshing = true;
                                     this.ind = so;
                                     this.BindNumsResult(list[so]);
                                 }
                             }
                         }
                     };
-                    b.RunWorkerAsync();
+                    photoWorker.RunWorkerAsync();
                 };
-                bWer.RunWorkerAsync();
+                contactWorker.RunWorkerAsync();
             };
         }
 
         /// <summary>
         /// 绑定本机信息到listbox的函数(wc_OpenReadCompleted)
         /// </summary>
-        /// <param name="cnn"></param>
-        private void BindNumsResult(PeoData cnn)
+        /// <param name="peo"></param>
+        private void BindNumsResult(PeoData peo)
         {
             // Marks a lookup chain as running. OnNavigatedFrom then saves the progress if the page
             // is left.
-            this.isrefush = true;
-            string url = cnn.PeoNums.Trim();
+            this.isRefreshing = true;
+            string url = peo.PeoNums.Trim();
             url = _CommonHelper.RemoveStr86AndEmpty(url);
             WebClient wc = new WebClient();
             this.chainWc = wc;
@@ -811,7 +811,7 @@ namespace IxtaDex
         /// </summary>
         /// <param name="n1">进度分子</param>
         /// <param name="n2">分母</param>
-        private int ProcessContract2(int n1, int n2)
+        private int ProgressPercent(int n1, int n2)
         {
             try
             {
@@ -832,12 +832,12 @@ namespace IxtaDex
         /// </summary> 
         /// <param name="n1">进度分子</param>
         /// <param name="n2">分母</param>
-        private void ProcessContract(int n1, int n2)
+        private void ShowProgress(int n1, int n2)
         {
             try
             {
                 perviTxt.Height = 27;
-                // Same calculation as ProcessContract2, but the result is written to the progress
+                // Same calculation as ProgressPercent, but the result is written to the progress
                 // text straight away instead of being returned.
                 decimal d2 = Convert.ToDecimal((float)n1 / n2);
                 int it = Convert.ToInt32(Math.Round(d2, 2) * 100);
@@ -886,7 +886,7 @@ namespace IxtaDex
                         // row as it was, and the chain goes on with the next row.
                     }
                     ind++;
-                    ProcessContract(ind, list.Count);
+                    ShowProgress(ind, list.Count);
 
                     // When ind reaches list.Count every row has been looked up, so the whole list
                     // is written back in one pass.
@@ -919,12 +919,12 @@ namespace IxtaDex
                             {
                                 sbGrid2.Completed -= saved;
                                 _CommonHelper.ShowMsg(AppResources.SaveSuccess);
-                                CommonHelpMethod();
-                                isrefush = false;
+                                EndLoading();
+                                isRefreshing = false;
                                 // -1 in the "ind" setting means there is no interrupted refresh to
                                 // resume the next time the page is shown.
                                 IsolatedStorageSettings.ApplicationSettings["ind"] = -1;
-                                this.stEnum = string.Empty;
+                                this.updateState = string.Empty;
                             };
                             sbGrid2.Completed += saved;
                             dt.Stop();
@@ -952,15 +952,15 @@ namespace IxtaDex
                     this.ApplicationBar.IsVisible = true;
                 };
                 sbGrid2.Completed += failed;
-                this.isrefush = true;
-                this.stEnum = string.Empty;
+                this.isRefreshing = true;
+                this.updateState = string.Empty;
             }
         }
 
         /// <summary>
         /// 进度完成之后，下面代码必须定义的
         /// </summary>
-        private void CommonHelpMethod()
+        private void EndLoading()
         {
             this.visGrid.Visibility = Visibility.Collapsed;
             this.ApplicationBar.IsVisible = true;
@@ -986,8 +986,8 @@ namespace IxtaDex
                     db2.HostoryTable.DeleteOnSubmit(ht2);
                     db2.SubmitChanges();
                 }
-                SimMsgData.obeHost.Remove(ht);
-                CLearIsEnble();
+                SimMsgData.historyList.Remove(ht);
+                UpdateCleanButton();
                 TxtTips();
             }
             catch { }
@@ -996,7 +996,7 @@ namespace IxtaDex
         /// <summary>
         /// 显示清空按钮
         /// </summary>
-        private void CLearIsEnble()
+        private void UpdateCleanButton()
         {
             if (lbHost.Items.Count == 0)
             {
@@ -1019,9 +1019,9 @@ namespace IxtaDex
                     db.HostoryTable.DeleteAllOnSubmit(db.HostoryTable.ToList());
                     db.SubmitChanges();
                 }
-                SimMsgData.obeHost.Clear();
+                SimMsgData.historyList.Clear();
                 _CommonHelper.ShowMsg(AppResources.DeleteSuccess);
-                CLearIsEnble();
+                UpdateCleanButton();
                 TxtTips();
             }
         }
@@ -1043,7 +1043,7 @@ namespace IxtaDex
         /// <param name="e"></param>
         private void Button_Hold(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            SimMsgData.Songs();
+            SimMsgData.PlaySound();
             this.txtNums.Text = "";
             this.txtNums.FontSize = 50;
             this.BindLikeData(this.txtNums.Text.Trim());
@@ -1061,15 +1061,15 @@ namespace IxtaDex
         /// <param name="e"></param>
         private void sbGrid_Completed(object sender, EventArgs e)
         {
-            // After the loading animation, isrefush chooses between running online lookups and
+            // After the loading animation, isRefreshing chooses between running online lookups and
             // only binding the list that is already loaded.
-            if (isrefush && list.Count != 0)
+            if (isRefreshing && list.Count != 0)
             {
-                // A refresh after a cancel resumes once at reflshInd, the row after the one that
+                // A refresh after a cancel resumes once at refreshInd, the row after the one that
                 // was in progress, or at 0 when that is past the last row. Later refreshes start
                 // at 0.
-                this.ind = this.reflshInd < list.Count ? this.reflshInd : 0;
-                this.reflshInd = 0;
+                this.ind = this.refreshInd < list.Count ? this.refreshInd : 0;
+                this.refreshInd = 0;
                 this.isNotNet = true;
                 this.BindNumsResult(list[ind]);
                 _CommonHelper.AddUmengClass("110", "更新数据库");
@@ -1077,16 +1077,16 @@ namespace IxtaDex
             else if (!isFirst)
             {
                 // With no contacts a refresh has nothing to look up, so it ends here.
-                this.stEnum = string.Empty;
+                this.updateState = string.Empty;
                 BindToLongList();
-                CommonHelpMethod();
+                EndLoading();
                 if (list.Count >= 46)
                 {
-                    AppliCationAp3();
+                    ApplicationAp3();
                 }
                 else
                 {
-                    AppliCationAp2();
+                    ApplicationAp2();
                 }
             }
         }
@@ -1094,21 +1094,21 @@ namespace IxtaDex
         protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
         {
             base.OnBackKeyPress(e);
-            // stEnum is non-empty only while an update is running. Back then asks for confirmation
-            // instead of leaving.
-            if (string.IsNullOrEmpty(stEnum))
+            // updateState is non-empty only while an update is running. Back then asks for
+            // confirmation instead of leaving.
+            if (string.IsNullOrEmpty(updateState))
             {
                 e.Cancel = false;
             }
             else if (MessageBox.Show(AppResources.CancelReflash, "", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
-                this.stEnum = string.Empty;
-                this.CommonHelpMethod();
+                this.updateState = string.Empty;
+                this.EndLoading();
                 e.Cancel = true;
                 // Cancelling during an update stops the chain and skips past the row whose lookup
                 // is in progress, so the next refresh starts at the following row.
                 this.chainWc = null;
-                this.reflshInd = ind + 1;
+                this.refreshInd = ind + 1;
             }
             else
             {
@@ -1127,8 +1127,8 @@ namespace IxtaDex
         {
             // Any non-empty value marks an update in progress. It is cleared when the update
             // finishes, fails, or is cancelled.
-            this.stEnum = "更新";
-            this.isrefush = true;
+            this.updateState = "更新";
+            this.isRefreshing = true;
             this.ApplicationBar.IsVisible = false;
             this.visGrid.Visibility = Visibility.Visible;
             this.txtVis.Text = AppResources.IsUpdateLoading;
@@ -1149,7 +1149,7 @@ namespace IxtaDex
 
         private void lbHost_Loaded(object sender, RoutedEventArgs e)
         {
-            this.CLearIsEnble();
+            this.UpdateCleanButton();
         }
 
         private void BindMoreItem()
@@ -1288,7 +1288,7 @@ namespace IxtaDex
             catch { }
         }
 
-        private StackPanel stStatic;
+        private StackPanel openPanel;
 
         private void StackPanel_Tap_1(object sender, System.Windows.Input.GestureEventArgs e)
         {
@@ -1302,11 +1302,11 @@ namespace IxtaDex
             }
             // Children[1] is the detail panel. A height of 0 means it is collapsed.
             StackPanel st = ((sender as StackPanel).Children[1]) as StackPanel;
-            if (stStatic != st)
+            if (openPanel != st)
             {
                 #region 当前的面板
                 //如果当前的面板是空的话，则把当前的动画进行播放
-                if (stStatic == null)
+                if (openPanel == null)
                 {
                     //再判断是否是隐藏的状态
                     if (st.Height == 0)
@@ -1323,9 +1323,9 @@ namespace IxtaDex
                 {
                     // The previously opened panel is closed before the tapped one is opened, so at
                     // most one stays expanded.
-                    if (stStatic.Height != 0)
+                    if (openPanel.Height != 0)
                     {
-                        SBoard(stStatic, "sb2", "sb3");
+                        SBoard(openPanel, "sb2", "sb3");
                     }
                     SBoard(st, "sb1", "sb0");
                 }
@@ -1342,7 +1342,7 @@ namespace IxtaDex
                     SBoard(st, "sb2", "sb3");
                 }
             }
-            this.stStatic = st;
+            this.openPanel = st;
             this.LongList.SelectedItem = null;
         }
         /// <summary>
@@ -1364,7 +1364,7 @@ namespace IxtaDex
         {
             string txtNums = this.txtNums.Text.Trim();
             //如果txt号码为空，则the text退去
-            SimMsgData.Songs();
+            SimMsgData.PlaySound();
             if (string.IsNullOrEmpty(txtNums))
             {
                 this.txtNums.FontSize = 50;
@@ -1413,12 +1413,12 @@ namespace IxtaDex
                 _CommonHelper._PickChange -=_CommonHelper__PickChange;
                 return;
             }
-            if (isrefush)
+            if (isRefreshing)
             {
                 // The current lookup position is saved when leaving mid-refresh. OnNavigatedTo and
                 // the local-load path read it back to continue from that row.
                 IsolatedStorageSettings.ApplicationSettings["ind"] = ind;
-                CommonHelpMethod();
+                EndLoading();
                 try
                 {
                     using (PeoDataDB2 db = new PeoDataDB2())

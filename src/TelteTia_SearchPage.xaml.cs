@@ -74,10 +74,10 @@ namespace IxtaDex
                         {
                             DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(num));
                             var temp = ser.ReadObject(e1.Result) as num;
-                            num.Data aa = temp.data;
+                            num.Data data = temp.data;
                             // A missing city or service here, or a null data object, throws into
                             // the catch below, and the page then shows the error text.
-                            aa.CityService = aa.city + aa.service;
+                            data.CityService = data.city + data.service;
                             sd = new SearchData();
                             sd.PImg = new BitmapImage(new Uri("Images/head_common.png", UriKind.Relative));
                             sd.PName = str;
@@ -85,10 +85,10 @@ namespace IxtaDex
                             // The number segment is the first 7 digits, e.g. 13812345678 gives
                             // 1381234. Shorter input is kept whole.
                             sd.PDuan = str.Length > 7 ? str.Substring(0, 7) : str;
-                            sd.PLocal = aa.province + " " + aa.city;
-                            sd.PWho = aa.service.Replace("中国", "");
-                            sd.PostCode = aa.postcode;
-                            sd.TelCode = aa.telecode;
+                            sd.PLocal = data.province + " " + data.city;
+                            sd.PWho = data.service.Replace("中国", "");
+                            sd.PostCode = data.postcode;
+                            sd.TelCode = data.telecode;
                             DataContext = sd;
                             txtRes.Visibility = Visibility.Visible;
                             using (PeoDataDB db = new PeoDataDB())
@@ -110,7 +110,7 @@ namespace IxtaDex
 
                                     // Insert at 0 so the shared history list shows the newest
                                     // entry first.
-                                    SimMsgData.obeHost.Insert(0, ht);
+                                    SimMsgData.historyList.Insert(0, ht);
                                 }
                             }
                         }
@@ -175,7 +175,7 @@ namespace IxtaDex
                             db.HostoryTable.InsertOnSubmit(ht);
                             db.SubmitChanges();
 
-                            SimMsgData.obeHost.Insert(0, ht);
+                            SimMsgData.historyList.Insert(0, ht);
                         }
                     }
                 }
@@ -202,7 +202,7 @@ namespace IxtaDex
         {
             _CommonHelper.AddUmengClass("107", "保存联系人");
 
-            SimMsgData.AddContract(peoNums);
+            SimMsgData.AddContact(peoNums);
         }
         //分享查询结果
         private void share(object sender, EventArgs e)

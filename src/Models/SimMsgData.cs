@@ -19,7 +19,7 @@ namespace IxtaDex.Models
         //实体对象
         public static PeoData pData = new PeoData();
         //历史记录列表
-        public static ObservableCollection<HostoryTable> obeHost = new ObservableCollection<HostoryTable>();
+        public static ObservableCollection<HostoryTable> historyList = new ObservableCollection<HostoryTable>();
         //解析头文件IP
         public static ObservableCollection<object> ipList = new ObservableCollection<object>();
 
@@ -60,7 +60,7 @@ namespace IxtaDex.Models
         /// 添加联系人
         /// </summary>
         /// <param name="callNums">号码</param>
-        public static void AddContract(string callNums)
+        public static void AddContact(string callNums)
         {
             new SaveContactTask()
             {
@@ -87,7 +87,7 @@ namespace IxtaDex.Models
         /// <summary>
         /// 播放声音
         /// </summary>
-        public static void Songs()
+        public static void PlaySound()
         {
             // XNA audio inside a Silverlight app needs FrameworkDispatcher.Update before playing,
             // otherwise SoundEffect throws InvalidOperationException.

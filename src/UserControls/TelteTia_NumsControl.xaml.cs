@@ -18,8 +18,8 @@ namespace IxtaDex.UserControls
        /// message, call or search. They must compare against those same resource strings.
        /// </summary>
        public event SelBtnText _SelBtnText;//提供所按按钮的标识
-        private bool isf = true;
-        private bool b=true;
+        private bool isFirstLoad = true;
+        private bool addSearchBtn=true;
         public TelteTia_NumsControl()
         {
             InitializeComponent();
@@ -30,10 +30,10 @@ namespace IxtaDex.UserControls
         {
             // Loaded can fire more than once, for example when the control is added to the tree
             // again. This flag makes sure the keypad buttons are created only once.
-            if (isf)
+            if (isFirstLoad)
             {
                 LoadNums();
-                isf = false;
+                isFirstLoad = false;
             }
         }
 
@@ -58,10 +58,10 @@ namespace IxtaDex.UserControls
                         case 4:
                             // The loop visits row 4 three times, but only one search button is
                             // wanted. It is placed at column 0 and spans all three columns.
-                            if (b)
+                            if (addSearchBtn)
                             {
                                 GetBtnSet4Row(row, col, gridNums);
-                                b = false;
+                                addSearchBtn = false;
                             }
                             break;
                         default:
