@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using System.Collections.Generic;
 using Microsoft.Phone.Tasks;
 using System.IO;
